@@ -1,0 +1,5 @@
+[
+	{ "Id": 1, "Name": "Lantern Keeper", "Platform": "Windows", "Genre": "Puzzle", "Description": "Guide the last light of the harbour through a night of fog.", "Icon": "http://jaldenia.example/images/lantern.png", "GamePage": "http://jaldenia.example/games/lantern-keeper", "ItchioPage": "https://itch.jaldenia.example/lantern-keeper", "Version": 1.2, "ReleaseDate": "2016-04-02" },
+	{ "Id": 2, "Name": "Tidewalker", "Platform": "Windows", "Genre": "Platformer", "Description": "Run the shoreline between the tides.", "Icon": "http://jaldenia.example/images/tides.png", "GamePage": "", "ItchioPage": "https://itch.jaldenia.example/tidewalker", "Version": 0.9, "ReleaseDate": "2017-08-19" },
+	{ "Id": 3, "Name": "Orchard Rows", "Platform": "Windows", "Genre": "Strategy", "Description": "Plant, graft and harvest through four seasons.", "Icon": "http://jaldenia.example/images/orchard.png", "GamePage": "www.jaldenia.example/games/orchard-rows", "ItchioPage": "", "Version": 1.0, "ReleaseDate": "2018-10-30" }
+]
