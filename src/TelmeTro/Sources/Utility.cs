@@ -67,7 +67,8 @@ namespace TelmeTro.Sources
 			try
 			{
 				WebClient client = new WebClient();
-				downloadedData = new StreamReader( client.OpenRead( LINK_GET_GAMES ) ).ReadToEnd();
+				using( StreamReader reader = new StreamReader( client.OpenRead( LINK_GET_GAMES ) ) )
+					downloadedData = reader.ReadToEnd();
 			}
 			catch
 			{
@@ -110,7 +111,8 @@ namespace TelmeTro.Sources
 			try
 			{
 				WebClient client = new WebClient();
-				downloadedData = new StreamReader( client.OpenRead( LINK_GET_NEWS ) ).ReadToEnd();
+				using( StreamReader reader = new StreamReader( client.OpenRead( LINK_GET_NEWS ) ) )
+					downloadedData = reader.ReadToEnd();
 			}
 			catch
 			{
