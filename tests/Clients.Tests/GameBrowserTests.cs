@@ -12,7 +12,7 @@ namespace Clients.Tests
     public class GameBrowserTests
     {
         [Fact]
-        public void WithoutTheSiteShowsTheFailedViewAndCloseClosesTheWindow()
+        public void WhenTheCatalogueCannotBeReadShowsTheFailedViewAndCloseClosesTheWindow()
         {
             using (new TestSite())
             using (formGameBrowser form = new formGameBrowser())
