@@ -17,6 +17,11 @@ namespace CytaRex
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // stops the character animation with the window
+                characterTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -31,7 +31,10 @@ namespace CytaRex
             try
             {
                 WebClient client = new WebClient();
-                data = new StreamReader(client.OpenRead(url)).ReadToEnd();
+                using (StreamReader reader = new StreamReader(client.OpenRead(url)))
+                {
+                    data = reader.ReadToEnd();
+                }
             }
             catch
             {
@@ -91,6 +94,10 @@ namespace CytaRex
         /// </summary>
         private void CharacterNextFrame(object sender, EventArgs e)
         {
+            // Each frame is a bitmap and region of its own, released once the next replaces it.
+            Image shownFrame = pictureCharacters.Image;
+            Region shownRegion = pictureCharacters.Region;
+
             characterFrame++; // advance to next frame to display
 
             if (characterFrame > 3)
@@ -119,8 +126,12 @@ namespace CytaRex
             // Making an image composed of clear (TransparencyKey)
             // and opaque regions into a region that is similarly
             // shaped:
-            var TransPath = Utility.Transparent(pictureCharacters.Image);
-            pictureCharacters.Region = new Region(TransPath);
+            using (var TransPath = Utility.Transparent(pictureCharacters.Image))
+            {
+                pictureCharacters.Region = new Region(TransPath);
+            }
+            shownFrame.Dispose();
+            shownRegion.Dispose();
 
             // reset the timer to its interval
             characterTimer.Interval = (int)(120);
@@ -157,7 +168,8 @@ namespace CytaRex
             gameIcon.Location = new Point(10, 20 + offset);
             gameIcon.Size = new Size(157, 125);
             gameIcon.BackgroundImageLayout = ImageLayout.Zoom;
-            // Fetches the icon over the network on the UI thread, once per game.
+            // Fetches the icon over the network on the UI thread, once per game. An icon that
+            // can't be had leaves the picture empty.
             gameIcon.BackgroundImage = GetImageFromURL(game.Icon);
             gameIcon.Visible = true;
 
@@ -259,13 +271,23 @@ namespace CytaRex
         {
             Image image = null;
 
-            // get an image from url, close stream after copying bytes
-            using (WebResponse response = WebRequest.Create(url).GetResponse())
+            // get an image from url, close stream after copying bytes; the image keeps reading
+            // the copy for as long as it lives
+            try
             {
-                using (var stream = response.GetResponseStream())
+                using (WebResponse response = WebRequest.Create(url).GetResponse())
                 {
-                    image = Image.FromStream(stream);
+                    using (var stream = response.GetResponseStream())
+                    {
+                        MemoryStream bytes = new MemoryStream();
+                        stream.CopyTo(bytes);
+                        image = Image.FromStream(bytes);
+                    }
                 }
+            }
+            catch
+            {
+                // image stays null
             }
 
             return image;

@@ -18,6 +18,7 @@ namespace Clients.Tests
             using (formGameBrowser form = new formGameBrowser())
             {
                 form.Show();
+                Control characters = form.Controls["pictureCharacters"];
                 Control panel = form.Controls["gamePanel"];
                 Assert.NotNull(Assert.Single(panel.Controls.OfType<PictureBox>()).Image);
                 Button close = Assert.Single(panel.Controls.OfType<Button>());
@@ -26,6 +27,15 @@ namespace Clients.Tests
                 close.PerformClick();
 
                 Assert.True(form.IsDisposed);
+
+                // Each frame is a new bitmap, so a frame change after closing means the animation
+                // still runs.
+                Image shown = ((PictureBox)characters).Image;
+                for (DateTime end = DateTime.Now.AddMilliseconds(500); DateTime.Now < end; )
+                {
+                    Application.DoEvents();
+                }
+                Assert.Same(shown, ((PictureBox)characters).Image);
             }
         }
 
@@ -80,6 +90,15 @@ namespace Clients.Tests
                 using (formGameBrowser form = new formGameBrowser())
                 {
                     Assert.Empty(form.Controls["gamePanel"].Controls);
+                }
+
+                // An icon that can't be had leaves its picture empty; the row still shows.
+                site.Write("php/getGames.php", "[" + TestSite.Game("No icon", "missing.png", "", "") + "]");
+                using (formGameBrowser form = new formGameBrowser())
+                {
+                    Control.ControlCollection rows = form.Controls["gamePanel"].Controls;
+                    Assert.Equal("No icon", rows.OfType<Label>().First().Text);
+                    Assert.Null(Assert.Single(rows.OfType<PictureBox>()).BackgroundImage);
                 }
             }
         }

@@ -34,8 +34,8 @@ namespace Clients.Tests
             using (TestSite site = new TestSite())
             {
                 site.WriteImage("icon.png", Color.Red, Color.Red, Color.Blue, Color.Blue);
-                site.Write("php/getGames.php", "[" + TestSite.Game("First", "icon.png", "", "") + ","
-                    + TestSite.Game("Second", "icon.png", "", "") + "]");
+                site.Write("php/getGames.php", "[" + TestSite.Game("No icon", "missing.png", "", "") + ","
+                    + TestSite.Game("First", "icon.png", "", "") + "," + TestSite.Game("Second", "icon.png", "", "") + "]");
                 site.Write("php/getBrowserNews.php", "[]");
 
                 using (MainWindow window = new MainWindow())
@@ -43,7 +43,7 @@ namespace Clients.Tests
                     window.Show();
                     Panel[] games = Docked(window, "panelGames");
 
-                    Assert.Equal(new[] { "Second", "First" }, games.Select(game => game.Controls.OfType<Label>().First().Text));
+                    Assert.Equal(new[] { "Second", "First", "No icon" }, games.Select(game => game.Controls.OfType<Label>().First().Text));
                     Assert.Equal(new[] { "Second", "Genre: Puzzle", "Released: 2018-05-01" }, games[0].Controls.OfType<Label>().Select(label => label.Text));
                     Assert.Equal("About Second", games[0].Controls.OfType<TextBox>().Single().Text);
                     Assert.Equal(new[] { "Game Page", "Itch.io" }, games[0].Controls.OfType<Button>().Select(button => button.Text));
@@ -56,30 +56,39 @@ namespace Clients.Tests
                         Assert.Equal(Color.Red.ToArgb(), drawn.GetPixel(splash.Width / 4, splash.Height / 2).ToArgb());
                         Assert.Equal(Color.Blue.ToArgb(), drawn.GetPixel(splash.Width * 3 / 4, splash.Height / 2).ToArgb());
                     }
+
+                    // An icon that can't be had leaves the splash empty.
+                    splash = games[2].Controls.OfType<PictureBox>().Single(picture => picture.Controls.Count == 1);
+                    using (Bitmap drawn = new Bitmap(splash.Width, splash.Height))
+                    {
+                        splash.DrawToBitmap(drawn, new Rectangle(0, 0, splash.Width, splash.Height));
+                    }
                 }
             }
         }
 
         [Fact, Priority(1)]
-        public void NewsShowsOnePanelEachInOrderWithTheDefaultPictureWhereImageIsEmpty()
+        public void NewsShowsOnePanelEachInOrderWithTheDefaultPictureWhereImageIsEmptyOrCannotBeHad()
         {
             using (TestSite site = new TestSite())
             {
                 site.WriteImage("news.png", Color.Red, Color.Green, Color.Blue);
                 site.Write("php/getGames.php", "[]");
                 site.Write("php/getBrowserNews.php", "[{\"Id\":2,\"Post\":\"Newer\",\"Image\":\"http://jaldenia.example/news.png\",\"Date\":\"2019-02-03\"},"
-                    + "{\"Id\":1,\"Post\":\"Older\",\"Image\":\"\",\"Date\":\"2018-01-02\"}]");
+                    + "{\"Id\":1,\"Post\":\"Older\",\"Image\":\"\",\"Date\":\"2018-01-02\"},"
+                    + "{\"Id\":0,\"Post\":\"Oldest\",\"Image\":\"http://jaldenia.example/missing.png\",\"Date\":\"2017-01-02\"}]");
 
                 using (MainWindow window = new MainWindow())
                 {
                     window.Show();
                     Panel[] news = Docked(window, "panelNews");
 
-                    Assert.Equal(new[] { "Newer", "Older" }, news.Select(post => post.Controls.OfType<TextBox>().Single().Text));
-                    Assert.Equal(new[] { "2019-02-03", "2018-01-02" }, news.Select(post => post.Controls.OfType<Label>().Single().Text));
+                    Assert.Equal(new[] { "Newer", "Older", "Oldest" }, news.Select(post => post.Controls.OfType<TextBox>().Single().Text));
+                    Assert.Equal(new[] { "2019-02-03", "2018-01-02", "2017-01-02" }, news.Select(post => post.Controls.OfType<Label>().Single().Text));
                     Assert.True(news[0].Controls.OfType<TextBox>().Single().ReadOnly);
                     Assert.Equal(new Size(3, 1), news[0].Controls.OfType<PictureBox>().Single().Image.Size);
                     Assert.NotEqual(new Size(3, 1), news[1].Controls.OfType<PictureBox>().Single().Image.Size);
+                    Assert.Equal(news[1].Controls.OfType<PictureBox>().Single().Image.Size, news[2].Controls.OfType<PictureBox>().Single().Image.Size);
                 }
             }
         }

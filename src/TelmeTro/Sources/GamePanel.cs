@@ -113,9 +113,16 @@ namespace TelmeTro.Sources
 		{
 			GameContainer container = new GameContainer();
 
-			// The icon is downloaded before any control is created. If the download throws, no
-			// half-built panel is left in the parent.
-			container.GamesSplashImage = Utility.GetImageFromURL( game.Icon );
+			// The icon is downloaded before any control is created. If the download throws, the
+			// splash stays empty.
+			try
+			{
+				container.GamesSplashImage = Utility.GetImageFromURL( game.Icon );
+			}
+			catch
+			{
+				// GamesSplashImage stays null
+			}
 			container.Panel			= CreatePanel();
 			container.GameBorder	= CreateGameBorder( container.Panel );
 			container.GameSplash	= CreateGameSplash( container.Panel );
@@ -302,7 +309,7 @@ namespace TelmeTro.Sources
 			foreach( GameContainer container in _containers )
 			{
 				// Matched by reference because this one handler serves every game's splash box.
-				if( ReferenceEquals( container.GameSplash, sender ) )
+				if( ReferenceEquals( container.GameSplash, sender ) && container.GamesSplashImage != null )
 				{
 					// Nearest-neighbour keeps a small icon's pixels sharp when stretched. The
 					// whole image fills the box without keeping its aspect ratio: a 64x64 icon

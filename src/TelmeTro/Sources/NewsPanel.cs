@@ -102,7 +102,7 @@ namespace TelmeTro.Sources
 
 		/// <summary>
 		/// A null or empty image address uses the built-in picture. Any other value is downloaded,
-		/// and a failed download is not caught here.
+		/// and a failed download uses the built-in picture too.
 		/// </summary>
 		private PictureBox CreatePictureBox( Panel parent, string content )
 		{
@@ -113,7 +113,16 @@ namespace TelmeTro.Sources
 			if( string.IsNullOrEmpty( content ) )
 				picturebox.Image		= Resources.img_default_news_post;
 			else
-				picturebox.Image		= Utility.GetImageFromURL( content );
+			{
+				try
+				{
+					picturebox.Image	= Utility.GetImageFromURL( content );
+				}
+				catch
+				{
+					picturebox.Image	= Resources.img_default_news_post;
+				}
+			}
 
 			picturebox.Location		= new Point( 9, 0 );
 			picturebox.Size			= new Size( 320, 240 );

@@ -143,14 +143,18 @@ namespace TelmeTro.Sources
 		}
 		/// <summary>
 		/// Nothing is caught here. A bad address, a failed request or undecodable data throws to
-		/// the caller.
+		/// the caller. The image reads from a copy of the bytes in memory for as long as it lives.
 		/// </summary>
 		public static Image GetImageFromURL( string url )
 		{
 			Image image = null;
 			using( WebResponse response = WebRequest.Create( url ).GetResponse() )
 			using( Stream stream = response.GetResponseStream() )
-				image = Image.FromStream( stream );
+			{
+				MemoryStream bytes = new MemoryStream();
+				stream.CopyTo( bytes );
+				image = Image.FromStream( bytes );
+			}
 			return image;
 		}
 
