@@ -83,7 +83,7 @@ namespace CytaRex
 
             // setup timer for character animuation
             characterTimer.Tick += new EventHandler(CharacterNextFrame);
-            characterTimer.Interval = (int)(120);
+            characterTimer.Interval = 120;
             characterTimer.Enabled = true;
             characterTimer.Start();
         }
@@ -134,7 +134,7 @@ namespace CytaRex
             shownRegion.Dispose();
 
             // reset the timer to its interval
-            characterTimer.Interval = (int)(120);
+            characterTimer.Interval = 120;
             characterTimer.Start();
         }
 

@@ -216,7 +216,7 @@ namespace TelmeTro.Sources
 			parent.Controls.Add( nameLabel );
 
 			nameLabel.AutoSize		= true;
-			nameLabel.Font			= new Font( "Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ( ( byte ) ( 0 ) ) );
+			nameLabel.Font			= new Font( "Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0 );
 			nameLabel.ForeColor		= Color.White;
 			nameLabel.Location		= new Point( 206, 10 );
 			nameLabel.TabIndex		= 1;

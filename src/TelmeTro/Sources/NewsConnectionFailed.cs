@@ -54,7 +54,7 @@ namespace TelmeTro.Sources
 
 
 			_labelFailed.AutoSize	= true;
-			_labelFailed.Font		= new Font( "Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ( ( byte ) ( 0 ) ) );
+			_labelFailed.Font		= new Font( "Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0 );
 			_labelFailed.ForeColor	= Color.White;
 			_labelFailed.Location	= new Point( 68, 156 );
 			_labelFailed.Size		= new Size( 240, 13 );

@@ -138,7 +138,7 @@ namespace TelmeTro.Sources
 			parent.Controls.Add( date );
 
 			date.AutoSize			= true;
-			date.Font				= new Font( "Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ( ( byte ) ( 0 ) ) );
+			date.Font				= new Font( "Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0 );
 			date.ForeColor			= Color.Silver;
 			date.Location			= new Point( 6, 243 );
 			date.Size				= new Size( 71, 13 );
