@@ -128,8 +128,7 @@ namespace TelmeTro.Sources
 			{
 				JavaScriptSerializer jss = new JavaScriptSerializer();
 
-				NewsEntry[] news = jss.Deserialize<List<NewsEntry>>( downloadedData ).ToArray();
-				return news;
+				return jss.Deserialize<List<NewsEntry>>( downloadedData ).ToArray();
 			}
 			catch
 			{
@@ -147,15 +146,13 @@ namespace TelmeTro.Sources
 		/// </summary>
 		public static Image GetImageFromURL( string url )
 		{
-			Image image = null;
 			using( WebResponse response = WebRequest.Create( url ).GetResponse() )
 			using( Stream stream = response.GetResponseStream() )
 			{
 				MemoryStream bytes = new MemoryStream();
 				stream.CopyTo( bytes );
-				image = Image.FromStream( bytes );
+				return Image.FromStream( bytes );
 			}
-			return image;
 		}
 
 		#endregion
